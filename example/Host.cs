@@ -42,7 +42,7 @@ public static class Host {
             var nv = rest.Split(' ', 2);
             var o = GameObject.Find(nv[0]);
             var value = nv.Length > 1 ? nv[1] : "";
-            if (o.GetComponent<Slider>() != null) o.GetComponent<Slider>().value = float.Parse(value);
+            if (o.GetComponent<Slider>() is Slider slider) slider.value = float.Parse(value);
             else o.transform.FindChild("Text").GetComponent<Text>().text = value;
         }
         else script.SendMessage(w[0], rest);
@@ -120,10 +120,10 @@ public static class Host {
             var parent = o.transform.parent;
             if (!o.activeSelf || parent?.gameObject.activeSelf == false) continue;
             said.Append(parent == null ? o.name : "  " + o.name);
-            if (o.GetComponent<Text>() != null) said.Append(" text \"" + o.GetComponent<Text>().text.Replace("\r", "\\r").Replace("\n", "\\n") + "\"");
-            if (o.GetComponent<Image>() != null) said.Append(" sprite \"" + o.GetComponent<Image>().sprite?.name + "\"");
-            if (o.GetComponent<CanvasGroup>() != null) said.Append(" alpha " + o.GetComponent<CanvasGroup>().alpha);
-            if (o.GetComponent<Slider>() != null) said.Append(" value " + o.GetComponent<Slider>().value);
+            if (o.GetComponent<Text>() is Text t) said.Append(" text \"" + t.text.Replace("\r", "\\r").Replace("\n", "\\n") + "\"");
+            if (o.GetComponent<Image>() is Image i) said.Append(" sprite \"" + i.sprite?.name + "\"");
+            if (o.GetComponent<CanvasGroup>() is CanvasGroup c) said.Append(" alpha " + c.alpha);
+            if (o.GetComponent<Slider>() is Slider s) said.Append(" value " + s.value);
             if (o.transform.rotation.eulerAngles != default) said.Append(" rotation " + o.transform.rotation.eulerAngles.z.ToString("0.##"));
             said.AppendLine();
         }
