@@ -142,8 +142,7 @@ public void setvolume(){
 void Update(){
 
 float newspinnerpos = kvalitetadd*60;
-float simpletohistbarka  = (newspinnerpos -spinner_gradtal)/11;
-   spinner_gradtal+=simpletohistbarka;
+   spinner_gradtal+=(newspinnerpos -spinner_gradtal)/11;
  GameObject.Find("quality_spinner").GetComponent<Image>().transform.rotation = Quaternion.Euler(0,0,spinner_gradtal+120);
 }
 
